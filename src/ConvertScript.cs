@@ -51,7 +51,7 @@ namespace ConvertScript
             int num = NeedConvertScript.SelectedItems.Count;
             for (int i = 0; i < num;i++ )
             {
-                NeedConvertScript.Items.Remove(NeedConvertScript.SelectedItems[0]);
+                NeedConvertScript.Items.Remove(NeedConvertScript.SelectedItems[num - 1 - i]);   // 从后往前删除，Mono 删除后不移动选中序号
             }
         }
 

@@ -1,0 +1,74 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ConvertScript.Tests
+{
+    public class FormTests
+    {
+        // 建立脚本目录 APP/Script，返回该目录
+        static string MakeScriptDir(params string[] names)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Script");
+            Directory.CreateDirectory(dir);
+            foreach (string name in names)
+            {
+                File.WriteAllText(Path.Combine(dir, name), "");
+            }
+            return dir;
+        }
+
+        static ConvertScript Open(string dir)
+        {
+            ConvertScript form = new ConvertScript(dir);
+            form.Show();
+            return form;
+        }
+
+        static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void StartListsFolderFiles()
+        {
+            string dir = MakeScriptDir("a.txt", "b.txt");
+            using (ConvertScript form = Open(dir))
+            {
+                ListBox list = Find<ListBox>(form, "NeedConvertScript");
+                Assert.Equal(new[] { "a.txt", "b.txt" }, list.Items.Cast<string>().Select(Path.GetFileName).OrderBy(n => n));
+                Assert.Equal("脚本转换", form.Text);
+            }
+        }
+
+        [Fact]
+        public void DeleteRemovesSelectedFiles()
+        {
+            string dir = MakeScriptDir("a.txt", "b.txt", "c.txt");
+            using (ConvertScript form = Open(dir))
+            {
+                ListBox list = Find<ListBox>(form, "NeedConvertScript");
+                string kept = list.Items[1].ToString();
+                list.SetSelected(0, true);
+                list.SetSelected(2, true);
+                Find<Button>(form, "DelScript").PerformClick();
+                Assert.Equal(new[] { kept }, list.Items.Cast<string>());
+            }
+        }
+
+        [Fact]
+        public void AboutOpensForm2()
+        {
+            using (ConvertScript form = Open(MakeScriptDir()))
+            {
+                MenuStrip menu = Find<MenuStrip>(form, "menuStrip1");
+                menu.Items["关于ToolStripMenuItem"].PerformClick();
+                Form about = Application.OpenForms.OfType<Form2>().Single();
+                Assert.Equal("关于", about.Text);
+                about.Close();
+            }
+        }
+    }
+}
