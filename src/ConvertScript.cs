@@ -70,13 +70,13 @@ namespace ConvertScript
 
             // 为了获取当前应用的APK程序路径及结果输出路径
             string testpath = NeedConvertScript.Items[0].ToString();
-            string[] sourcepath = testpath.Split('\\');
+            string[] sourcepath = testpath.Split(Path.DirectorySeparatorChar);
             string path = sourcepath[0];
             for (int i = 1; i < sourcepath.Length - 2;i++ )
             {
-                path = path + "\\" + sourcepath[i];
+                path = path + Path.DirectorySeparatorChar + sourcepath[i];
             }
-            path = path + "\\PhoneScript";
+            path = path + Path.DirectorySeparatorChar + "PhoneScript";
             TranferDir = path;
             if (!Directory.Exists(path))
             {
@@ -96,7 +96,7 @@ namespace ConvertScript
 
             // 获取原路径及结果输出路径
                 string OrigPath = NeedConvertScript.Items[k].ToString();
-                string[] sourcepath1 = OrigPath.Split('\\');
+                string[] sourcepath1 = OrigPath.Split(Path.DirectorySeparatorChar);
                 string[] extentpath = sourcepath1[sourcepath1.Length - 1].Split('.');
                 if (extentpath.Length < 2 || !extentpath[1].Equals("txt"))
                 {
@@ -110,7 +110,7 @@ namespace ConvertScript
                     ConvertProgBar.PerformStep();
                     continue;
                 }
-                string FPath = path + "\\" + sourcepath1[sourcepath1.Length - 1];
+                string FPath = path + Path.DirectorySeparatorChar + sourcepath1[sourcepath1.Length - 1];
 
                 StreamWriter ResultFile = new StreamWriter(FPath, false, System.Text.Encoding.Default);
                 StreamReader OrigFile = new StreamReader(OrigPath);

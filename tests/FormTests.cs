@@ -3,12 +3,15 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
+// WinForms 在 Mono 下不宜多线程同时绘制
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ConvertScript.Tests
 {
     public class FormTests
     {
         // 建立脚本目录 APP/Script，返回该目录
-        static string MakeScriptDir(params string[] names)
+        internal static string MakeScriptDir(params string[] names)
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Script");
             Directory.CreateDirectory(dir);
@@ -19,16 +22,36 @@ namespace ConvertScript.Tests
             return dir;
         }
 
-        static ConvertScript Open(string dir)
+        internal static ConvertScript Open(string dir)
         {
             ConvertScript form = new ConvertScript(dir);
             form.Show();
             return form;
         }
 
-        static T Find<T>(Form form, string name) where T : Control
+        internal static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];
+        }
+
+        // 点击按钮，关闭其间弹出的消息框，返回消息框个数
+        internal static int Click(ConvertScript form, string name)
+        {
+            int messages = 0;
+            using (Timer closer = new Timer { Interval = 100 })
+            {
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
+                    {
+                        messages++;
+                        box.Close();
+                    }
+                };
+                closer.Start();
+                Find<Button>(form, name).PerformClick();
+            }
+            return messages;
         }
 
         [Fact]
