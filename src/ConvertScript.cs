@@ -570,7 +570,7 @@ namespace ConvertScript
             Download.Enabled = false;
             string [] tmpFile = Directory.GetFiles(TranferDir);
 
-            string tmpFilePath = Application.StartupPath + @"\Utility\adb\Tranfer.bat";
+            string tmpFilePath = Path.Combine(Application.StartupPath, "Utility", "adb", "Tranfer.bat");
             if (File.Exists(tmpFilePath))
             {
                 File.Delete(tmpFilePath);
@@ -580,9 +580,9 @@ namespace ConvertScript
             // 使用Tranfer.bat批处理，防止批量传输路径名被拆散
             for (int i = 0; i < tmpFile.Length; i++)
             {
-                string[] tmpFileName = tmpFile[i].Split('\\');
+                string[] tmpFileName = tmpFile[i].Split(Path.DirectorySeparatorChar);
                 string testscriptpath = "/sdcard/TestcaseFolder/" + tmpFileName[tmpFileName.Length - 1];
-                string CommandLine = "adb push \"" + tmpFile[i] + "\" \"" + testscriptpath + "\"";
+                string CommandLine = "\"" + Path.Combine(Application.StartupPath, "Utility", "adb", "adb.exe") + "\" push \"" + tmpFile[i] + "\" \"" + testscriptpath + "\"";
                 tmpFile1.WriteLine(CommandLine);
             }
 
@@ -590,7 +590,12 @@ namespace ConvertScript
 
             Process ProTs = new Process();
             ProTs.StartInfo.FileName = tmpFilePath;
-            ProTs.StartInfo.WorkingDirectory = Application.StartupPath + @"\Utility\adb\";
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                ProTs.StartInfo.FileName = "sh";            // Linux 下批处理由 sh 执行
+                ProTs.StartInfo.Arguments = "\"" + tmpFilePath + "\"";
+            }
+            ProTs.StartInfo.WorkingDirectory = Path.Combine(Application.StartupPath, "Utility", "adb");
             ProTs.StartInfo.UseShellExecute = false;
             ProTs.StartInfo.RedirectStandardOutput = true;
             ProTs.StartInfo.CreateNoWindow = false;
@@ -603,9 +608,9 @@ namespace ConvertScript
         private void button1_Click(object sender, EventArgs e)
         {
             Process ProTs = new Process();
-            ProTs.StartInfo.FileName = Application.StartupPath + @"\Utility\adb\adb.exe";
+            ProTs.StartInfo.FileName = Path.Combine(Application.StartupPath, "Utility", "adb", "adb.exe");
             ProTs.StartInfo.Arguments = string.Format("shell ps");
-            ProTs.StartInfo.WorkingDirectory = Application.StartupPath + @"\Utility\adb\";
+            ProTs.StartInfo.WorkingDirectory = Path.Combine(Application.StartupPath, "Utility", "adb");
             ProTs.StartInfo.UseShellExecute = false;
             ProTs.StartInfo.RedirectStandardOutput = true;
             ProTs.StartInfo.CreateNoWindow = true;
@@ -648,18 +653,18 @@ namespace ConvertScript
             }
 
             Process KillPorc = new Process();
-            KillPorc.StartInfo.FileName = Application.StartupPath + @"\Utility\adb\adb.exe";
+            KillPorc.StartInfo.FileName = Path.Combine(Application.StartupPath, "Utility", "adb", "adb.exe");
             KillPorc.StartInfo.Arguments = string.Format("shell kill {0}", TmpStr[1]);
-            KillPorc.StartInfo.WorkingDirectory = Application.StartupPath + @"\Utility\adb\";
+            KillPorc.StartInfo.WorkingDirectory = Path.Combine(Application.StartupPath, "Utility", "adb");
             KillPorc.StartInfo.UseShellExecute = false;
             KillPorc.StartInfo.RedirectStandardOutput = true;
             KillPorc.StartInfo.CreateNoWindow = true;
             KillPorc.Start();
 
             Process RestartTest = new Process();
-            RestartTest.StartInfo.FileName = Application.StartupPath + @"\Utility\adb\adb.exe";
+            RestartTest.StartInfo.FileName = Path.Combine(Application.StartupPath, "Utility", "adb", "adb.exe");
             RestartTest.StartInfo.Arguments = string.Format("shell am start -n com.tortavia.EasyTest/.EasyTestMainActivity");
-            RestartTest.StartInfo.WorkingDirectory = Application.StartupPath + @"\Utility\adb\";
+            RestartTest.StartInfo.WorkingDirectory = Path.Combine(Application.StartupPath, "Utility", "adb");
             RestartTest.StartInfo.UseShellExecute = false;
             RestartTest.StartInfo.RedirectStandardOutput = true;
             RestartTest.StartInfo.CreateNoWindow = true;
@@ -674,10 +679,10 @@ namespace ConvertScript
         {
             // 文件下载
             Process ProTs = new Process();
-            ProTs.StartInfo.FileName = Application.StartupPath + @"\Utility\adb\adb.exe";
-            string filename = Application.StartupPath + @"\EasyTestProject.apk";
+            ProTs.StartInfo.FileName = Path.Combine(Application.StartupPath, "Utility", "adb", "adb.exe");
+            string filename = Path.Combine(Application.StartupPath, "EasyTestProject.apk");
             ProTs.StartInfo.Arguments = string.Format("{0} {1} \"{2}\"", "push", filename, "//sdcard/EasyTestProject.apk");
-            ProTs.StartInfo.WorkingDirectory = Application.StartupPath + @"\Utility\adb\";
+            ProTs.StartInfo.WorkingDirectory = Path.Combine(Application.StartupPath, "Utility", "adb");
             ProTs.StartInfo.UseShellExecute = false;
             ProTs.StartInfo.RedirectStandardOutput = true;
             ProTs.StartInfo.CreateNoWindow = true;
