@@ -387,6 +387,11 @@ namespace ConvertScript
             }
             Process DebugScript = new Process();
             DebugScript.StartInfo.FileName = ResultScript.SelectedItem.ToString();                        
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                DebugScript.StartInfo.FileName = "xdg-open";        // Mono 打不开文档，由 xdg-open 以默认程序打开
+                DebugScript.StartInfo.Arguments = "\"" + ResultScript.SelectedItem.ToString() + "\"";
+            }
             DebugScript.Start();
         }
 

@@ -1,4 +1,7 @@
+using System;
+using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -138,6 +141,34 @@ namespace ConvertScript.Tests
                 Assert.Equal(2, Click(form, "StartConvert"));
                 Assert.Equal(new[] { Path.Combine(output, "a.txt") }, Find<ListBox>(form, "ResultScript").Items.Cast<string>());
                 Assert.Equal(3, Find<ProgressBar>(form, "ConvertProgBar").Value);
+            }
+        }
+
+        [Fact]
+        public void DoubleClickOpensTheResultWithTheDesktopOpener()
+        {
+            // 代替 xdg-open：记下要打开的文件
+            string bin = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string opened = Path.Combine(bin, "opened");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+            Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                using (ConvertScript form = Open(MakeScriptDir("a.txt")))
+                {
+                    Assert.Equal(0, Click(form, "StartConvert"));
+                    ListBox results = Find<ListBox>(form, "ResultScript");
+                    results.SelectedIndex = 0;
+                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(results, new object[] { EventArgs.Empty });
+                    WaitFor(() => File.Exists(opened) && File.ReadAllText(opened) == results.Items[0] + "\n");
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
             }
         }
     }

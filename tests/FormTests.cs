@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -52,6 +53,16 @@ namespace ConvertScript.Tests
                 Find<Button>(form, name).PerformClick();
             }
             return messages;
+        }
+
+        // 程序不等待它启动的进程：限时轮询结果
+        internal static void WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 100 && !done(); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.True(done());
         }
 
         [Fact]

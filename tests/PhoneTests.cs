@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using static ConvertScript.Tests.FormTests;
@@ -35,16 +34,6 @@ namespace ConvertScript.Tests
             {
                 return process.StandardOutput.ReadToEnd();
             }
-        }
-
-        // 程序不等待 adb：限时轮询结果
-        static void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 100 && !done(); i++)
-            {
-                Thread.Sleep(100);
-            }
-            Assert.True(done());
         }
 
         [Fact]
