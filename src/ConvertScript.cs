@@ -545,7 +545,7 @@ namespace ConvertScript
                     KeyValue = 76;
                     break;
                 case ".":
-                    KeyValue = 68;
+                    KeyValue = 56;
                     break;
                 case "@":
                     KeyValue = 77;
@@ -686,7 +686,7 @@ namespace ConvertScript
             Process ProTs = new Process();
             ProTs.StartInfo.FileName = Path.Combine(Application.StartupPath, "Utility", "adb", "adb.exe");
             string filename = Path.Combine(Application.StartupPath, "EasyTestProject.apk");
-            ProTs.StartInfo.Arguments = string.Format("{0} {1} \"{2}\"", "push", filename, "//sdcard/EasyTestProject.apk");
+            ProTs.StartInfo.Arguments = string.Format("{0} \"{1}\" \"{2}\"", "push", filename, "//sdcard/EasyTestProject.apk");
             ProTs.StartInfo.WorkingDirectory = Path.Combine(Application.StartupPath, "Utility", "adb");
             ProTs.StartInfo.UseShellExecute = false;
             ProTs.StartInfo.RedirectStandardOutput = true;

@@ -73,11 +73,12 @@ namespace ConvertScript.Tests
                 "key/0/4", "key/1/4", "",
                 "key/0/30", "key/1/30", "",
                 "key/0/59", "key/1/59", "key/0/31", "key/1/31", "",
-                "key/0/9", "key/1/9", "" }, Convert(
+                "key/0/9", "key/1/9", "",
+                "key/0/56", "key/1/56", "" }, Convert(
                 "Console.WriteLine(\"|||keys\");",
                 "press_keys(\"<A>\")",
                 "press_keys(\"<Back>\")",
-                "enter_text(\"bC2\")"));
+                "enter_text(\"bC2.\")"));
         }
 
         [Fact]
