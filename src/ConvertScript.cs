@@ -98,7 +98,7 @@ namespace ConvertScript
                 string OrigPath = NeedConvertScript.Items[k].ToString();
                 string[] sourcepath1 = OrigPath.Split(Path.DirectorySeparatorChar);
                 string[] extentpath = sourcepath1[sourcepath1.Length - 1].Split('.');
-                if (extentpath.Length < 2 || !extentpath[1].Equals("txt"))
+                if (extentpath.Length < 2 || !extentpath[extentpath.Length - 1].Equals("txt"))
                 {
                     MessageBox.Show("非TXT脚本，不执行转换");
                     ConvertProgBar.PerformStep();
@@ -665,6 +665,7 @@ namespace ConvertScript
             KillPorc.StartInfo.RedirectStandardOutput = true;
             KillPorc.StartInfo.CreateNoWindow = true;
             KillPorc.Start();
+            KillPorc.WaitForExit();                         // 先结束进程，再重新启动
 
             Process RestartTest = new Process();
             RestartTest.StartInfo.FileName = Path.Combine(Application.StartupPath, "Utility", "adb", "adb.exe");

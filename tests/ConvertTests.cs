@@ -136,12 +136,14 @@ namespace ConvertScript.Tests
                 Assert.False(Directory.Exists(output));
 
                 File.WriteAllText(Path.Combine(dir, "a.txt"), "");
+                File.WriteAllText(Path.Combine(dir, "a.v2.txt"), "");
                 list.Items.Add(Path.Combine(dir, "a.txt"));
+                list.Items.Add(Path.Combine(dir, "a.v2.txt"));
                 list.Items.Add(log);
                 list.Items.Add(Path.Combine(dir, "missing.txt"));
                 Assert.Equal(2, Click(form, "StartConvert"));
-                Assert.Equal(new[] { Path.Combine(output, "a.txt") }, Find<ListBox>(form, "ResultScript").Items.Cast<string>());
-                Assert.Equal(3, Find<ProgressBar>(form, "ConvertProgBar").Value);
+                Assert.Equal(new[] { Path.Combine(output, "a.txt"), Path.Combine(output, "a.v2.txt") }, Find<ListBox>(form, "ResultScript").Items.Cast<string>());
+                Assert.Equal(4, Find<ProgressBar>(form, "ConvertProgBar").Value);
             }
         }
 

@@ -65,6 +65,7 @@ namespace ConvertScript.Tests
                 WaitFor(() => Log().Count(l => l == restart) == 2 && Log().Contains("adb shell kill " + pid));
                 Assert.Single(Log(), l => l.StartsWith("adb shell kill"));
                 Assert.DoesNotContain(" " + pid + " ", Adb("shell ps"));
+                WaitFor(() => Adb("shell ps").Contains("com.tortavia.EasyTest"));
             }
         }
 
