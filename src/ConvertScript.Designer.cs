@@ -24,8 +24,8 @@ namespace ConvertScript
             this.label2 = new System.Windows.Forms.Label();
             this.ResultScript = new System.Windows.Forms.ListBox();
             this.Download = new System.Windows.Forms.Button();
+            this.StopScript = new System.Windows.Forms.Button();
             this.DownloadAPK = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.关于ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStrip1.SuspendLayout();
@@ -115,25 +115,25 @@ namespace ConvertScript
             this.Download.UseVisualStyleBackColor = true;
             this.Download.Click += new System.EventHandler(this.Download_Click);
             // 
+            // StopScript
+            // 
+            this.StopScript.Location = new System.Drawing.Point(342, 210);
+            this.StopScript.Name = "StopScript";
+            this.StopScript.Size = new System.Drawing.Size(94, 23);
+            this.StopScript.TabIndex = 9;
+            this.StopScript.Text = "停止脚本运行";
+            this.StopScript.UseVisualStyleBackColor = true;
+            this.StopScript.Click += new System.EventHandler(this.StopScript_Click);
+            // 
             // DownloadAPK
             // 
-            this.DownloadAPK.Location = new System.Drawing.Point(342, 210);
+            this.DownloadAPK.Location = new System.Drawing.Point(14, 210);
             this.DownloadAPK.Name = "DownloadAPK";
-            this.DownloadAPK.Size = new System.Drawing.Size(94, 23);
-            this.DownloadAPK.TabIndex = 9;
-            this.DownloadAPK.Text = "停止脚本运行";
+            this.DownloadAPK.Size = new System.Drawing.Size(142, 23);
+            this.DownloadAPK.TabIndex = 10;
+            this.DownloadAPK.Text = "下载APK程序至手机T卡";
             this.DownloadAPK.UseVisualStyleBackColor = true;
-            this.DownloadAPK.Click += new System.EventHandler(this.button1_Click);
-            // 
-            // button2
-            // 
-            this.button2.Location = new System.Drawing.Point(14, 210);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(142, 23);
-            this.button2.TabIndex = 10;
-            this.button2.Text = "下载APK程序至手机T卡";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.DownloadAPK.Click += new System.EventHandler(this.DownloadAPK_Click);
             // 
             // menuStrip1
             // 
@@ -157,8 +157,8 @@ namespace ConvertScript
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(556, 391);
-            this.Controls.Add(this.button2);
             this.Controls.Add(this.DownloadAPK);
+            this.Controls.Add(this.StopScript);
             this.Controls.Add(this.Download);
             this.Controls.Add(this.ResultScript);
             this.Controls.Add(this.label2);
@@ -188,8 +188,8 @@ namespace ConvertScript
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.ListBox ResultScript;
         private System.Windows.Forms.Button Download;
+        private System.Windows.Forms.Button StopScript;
         private System.Windows.Forms.Button DownloadAPK;
-        private System.Windows.Forms.Button button2;
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem 关于ToolStripMenuItem;
     }

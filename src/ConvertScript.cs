@@ -610,7 +610,7 @@ namespace ConvertScript
             Download.Enabled = true;
         }
         
-        private void button1_Click(object sender, EventArgs e)
+        private void StopScript_Click(object sender, EventArgs e)
         {
             Process ProTs = new Process();
             ProTs.StartInfo.FileName = Path.Combine(Application.StartupPath, "Utility", "adb", "adb.exe");
@@ -681,7 +681,7 @@ namespace ConvertScript
             RestartTest.Close();
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void DownloadAPK_Click(object sender, EventArgs e)
         {
             // 文件下载
             Process ProTs = new Process();

@@ -56,10 +56,10 @@ namespace ConvertScript.Tests
         {
             using (ConvertScript form = Open(MakeScriptDir()))
             {
-                Click(form, "DownloadAPK");         // EasyTest 未运行：不做任何事
+                Click(form, "StopScript");          // EasyTest 未运行：不做任何事
                 Adb("shell am start -n com.tortavia.EasyTest/.EasyTestMainActivity");
                 string pid = Adb("shell ps").Split('\n')[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[1];
-                Click(form, "DownloadAPK");
+                Click(form, "StopScript");
 
                 string restart = "adb shell am start -n com.tortavia.EasyTest/.EasyTestMainActivity";
                 WaitFor(() => Log().Count(l => l == restart) == 2 && Log().Contains("adb shell kill " + pid));
@@ -75,7 +75,7 @@ namespace ConvertScript.Tests
             File.WriteAllText(Path.Combine(Application.StartupPath, "EasyTestProject.apk"), phone);
             using (ConvertScript form = Open(MakeScriptDir()))
             {
-                Click(form, "button2");
+                Click(form, "DownloadAPK");
             }
             string apk = Path.Combine(phone, "sdcard", "EasyTestProject.apk");
             WaitFor(() => File.Exists(apk) && File.ReadAllText(apk) == phone);
