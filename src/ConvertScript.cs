@@ -259,8 +259,8 @@ namespace ConvertScript
                                     string MoveTo = "pointer/10/10/" + "2/" + CoordXY[0] + "/" + CoordXY[1] + "/" + "-1";
                                     ResultFile.WriteLine(MoveTo);
                                     ResultFile.WriteLine();
-                                    mPt[0] = string.Copy(CoordXY[0]);
-                                    mPt[1] = string.Copy(CoordXY[1]);
+                                    mPt[0] = CoordXY[0];
+                                    mPt[1] = CoordXY[1];
                                 }
                             }
                         }
@@ -292,7 +292,7 @@ namespace ConvertScript
                         }
                         else if(OrigStr.StartsWith("continue"))
                         {
-                            ResultFile.WriteLine(OrigStr.Substring(0,OrigStr.Length - 1)); ;
+                            ResultFile.WriteLine(OrigStr.Substring(0,OrigStr.Length - 1));
                         }
                         else if (OrigStr.StartsWith("save_screen"))
                         {
@@ -614,7 +614,7 @@ namespace ConvertScript
         {
             Process ProTs = new Process();
             ProTs.StartInfo.FileName = Path.Combine(Application.StartupPath, "Utility", "adb", "adb.exe");
-            ProTs.StartInfo.Arguments = string.Format("shell ps");
+            ProTs.StartInfo.Arguments = "shell ps";
             ProTs.StartInfo.WorkingDirectory = Path.Combine(Application.StartupPath, "Utility", "adb");
             ProTs.StartInfo.UseShellExecute = false;
             ProTs.StartInfo.RedirectStandardOutput = true;
@@ -669,7 +669,7 @@ namespace ConvertScript
 
             Process RestartTest = new Process();
             RestartTest.StartInfo.FileName = Path.Combine(Application.StartupPath, "Utility", "adb", "adb.exe");
-            RestartTest.StartInfo.Arguments = string.Format("shell am start -n com.tortavia.EasyTest/.EasyTestMainActivity");
+            RestartTest.StartInfo.Arguments = "shell am start -n com.tortavia.EasyTest/.EasyTestMainActivity";
             RestartTest.StartInfo.WorkingDirectory = Path.Combine(Application.StartupPath, "Utility", "adb");
             RestartTest.StartInfo.UseShellExecute = false;
             RestartTest.StartInfo.RedirectStandardOutput = true;
